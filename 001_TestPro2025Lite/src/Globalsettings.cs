@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+using System;
+
+using TestPro2025_Lite.Properties;
+
+namespace TestPro2025_Lite
+{
+    /// <summary>
+    /// Holds the version strings as static fields, so they are read without creating an instance.
+    /// </summary>
+    public class Globalsettings
+    {
+        public Globalsettings()
+        {
+
+        }
+        public static string VersionCode = "01.10.00";
+        public static string VersionValue ="TestPro 2025 Version 1.1";
+    }
+}
