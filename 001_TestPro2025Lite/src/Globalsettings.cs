@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System;
 
-using TestPro2025_Lite.Properties;
 
 namespace TestPro2025_Lite
 {
