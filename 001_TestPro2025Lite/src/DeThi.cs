@@ -330,8 +330,8 @@ namespace TestPro2025_Lite
                             return 3;
                         traloi = tbl.Cell(iRow + 5, 2).Range.Text.Trim().Replace("\r", string.Empty).Replace(((char)7).ToString(), string.Empty).ToUpper();
                         // The key is upper-cased before the check, so a lowercase "b" is accepted
-                        // as "B". It must be at most one character drawn from "ABCD*".
-                        if (!Helper.CheckString(traloi, "ABCD*") || traloi.Length > 1)
+                        // as "B". It must be one letter from "ABCD", with or without a "*".
+                        if (!Helper.CheckString(traloi, "ABCD*") || traloi.Replace("*", "").Length != 1)
                         {
                             if (p1 == 0)
                                 System.Windows.Forms.MessageBox.Show("Có lỗi ở câu đầu tiên, Phần 1, đáp án phải là A, B, C, hoặc D!", "Lỗi định dạng câu hỏi", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

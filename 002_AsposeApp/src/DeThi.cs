@@ -4,7 +4,6 @@ using System.IO;
 using Aspose.Words;
 using Aspose.Words.Tables;
 using System.Windows.Forms;
-using Aspose.Words.Replacing;
 using Aspose.Words.Drawing;
 namespace AsposeApp
 {
@@ -108,12 +107,10 @@ namespace AsposeApp
 
         #region load
 
-        /// <summary>
-        /// The split result is local and is not stored anywhere.
-        /// </summary>
-        public void GetDSMaDeFromText(string S)
+        public string[] GetDSMaDeFromText(string S)
         {
             string[] result = S.Split((new char[] { ',' }));
+            return result;
         }
 
         public void ClearNHCH()
@@ -185,7 +182,7 @@ namespace AsposeApp
                         // whose options must not be shuffled, so "B*" is accepted. The error
                         // message numbers questions from 1 within the part, using the count of
                         // questions accepted so far.
-                        if (!Helper.CheckString(da, "ABCD*") || da.Length > 1)
+                        if (!Helper.CheckString(da, "ABCD*") || da.Replace("*", "").Length != 1)
                         {
                             if (n_p1 == 0)
                                 MessageBox.Show("Có lỗi ở câu đầu tiên, Phần 1, đáp án phải là A, B, C, hoặc D!", "Lỗi định dạng câu hỏi", MessageBoxButtons.OK, MessageBoxIcon.Information);
