@@ -4,6 +4,17 @@ using System.Windows.Forms;
 
 namespace AsposeApp
 {
+    static class Program
+    {
+        [System.STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new frmMain());
+        }
+    }
+
     /// <summary>
     /// Shared text for the application's title bar, about box and advertising link; all fields are
     /// mutable statics.
