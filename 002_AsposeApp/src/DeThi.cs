@@ -306,7 +306,7 @@ namespace AsposeApp
                             // A non-empty stem with a bad answer ends reading with code 0, the
                             // same code as a full success. The questions read so far are kept, and
                             // no message is shown.
-                            if ((((Aspose.Words.Tables.Cell)(tbl.Rows[i]).Cells[1]).Range.Text.Trim()) != "")
+                            if (r != "")
                                 return 0;
 
                             if (n_p3 == 0)
@@ -317,7 +317,7 @@ namespace AsposeApp
                         }
                         if (!Helper.CheckString(da, "-.0123456789"))
                         {
-                            if ((((Aspose.Words.Tables.Cell)(tbl.Rows[i]).Cells[1]).Range.Text.Trim()) != "")
+                            if (r != "")
                                 return 0;
 
                             if (n_p3 == 0)
