@@ -6,6 +6,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using Word = Microsoft.Office.Interop.Word;
 
+// Message boxes are found among all of the process's open forms: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AsposeApp.Tests
 {
     /// <summary>
