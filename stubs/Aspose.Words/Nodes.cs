@@ -189,15 +189,16 @@ namespace Aspose.Words
         // A paragraph ends with "\r"; a cell's last paragraph mark is the end-of-cell mark "\a", and a row ends with "\a".
         public string Text => TextOf(node.El);
 
+        // By local name, so that elements out of their schema place (read as unknown ones) count too.
         private static string TextOf(OpenXmlElement e)
         {
-            if (e is W.Text) return e.InnerText;
-            if (e is W.TabChar) return "\t";
+            if (e.LocalName == "t") return e.InnerText;
+            if (e.LocalName == "tab") return "\t";
             if (!Node.IsContent(e)) return "";
             var text = string.Concat(e.ChildElements.Select(TextOf));
-            if (e is W.Paragraph) return text + "\r";
-            if (e is W.TableCell) return (text.EndsWith("\r") ? text.Substring(0, text.Length - 1) : text) + "\a";
-            return e is W.TableRow ? text + "\a" : text;
+            if (e.LocalName == "p") return text + "\r";
+            if (e.LocalName == "tc") return (text.EndsWith("\r") ? text.Substring(0, text.Length - 1) : text) + "\a";
+            return e.LocalName == "tr" ? text + "\a" : text;
         }
 
         // Replaces within each paragraph, also where the text is split over several runs; the document's range
