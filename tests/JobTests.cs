@@ -116,10 +116,12 @@ namespace AsposeApp.Tests
             foreach (var (de, _, _) in Common.ReadBoth(Common.Bank(Common.Bank3Parts)))
             {
                 var orders = new HashSet<string>();
+                var firstQuestions = new HashSet<string>();
                 for (int run = 0; run < 20; run++)
                 {
                     Assert.Equal("", (string)de.TronDe());
                     orders.Add(Snapshot(de));
+                    firstQuestions.Add(Common.Text(de.P1.DSCauHoi[0].CauDan.Data) + Common.Text(de.P2.DSCauHoi[0].CauDan.Data) + Common.Text(de.P3.DSCauHoi[0].CauDan.Data));
                     foreach (var q in de.P1.DSCauHoi)
                     {
                         Assert.Contains("đúng", Common.Text(q.DSTraLoi[((string)q.DapAn)[0] - 'A'].Data));
@@ -130,6 +132,7 @@ namespace AsposeApp.Tests
                             Assert.Equal(((string)q.DapAn)[i] == 'D', Common.Text(q.DSTraLoi[i].Data).Contains("(D)"));
                 }
                 Assert.True(orders.Count > 10);
+                Assert.True(firstQuestions.Count > 3);
             }
         }
 
@@ -166,6 +169,8 @@ namespace AsposeApp.Tests
             Assert.Equal(new[] { 2, 3, 5, 2, 2, 1, 1 }, tables.Select(t => t.Rows.Count));
             Assert.Equal(new[] { "Câu 1.", "Câu 2.", "Câu 3.", "Câu 1.", "Câu 2.", "Câu 1.", "Câu 2." }, tables.Select(t => t.FirstRow.Cells[0].Range.Text.TrimEnd('\a')));
             Assert.StartsWith("Huế đúng", tables[0].Rows[1].Cells[1].Range.Text);
+            Assert.Equal(new double[] { 60, 80, 33, 80, 33, 80, 33, 80 }, tables[0].Rows[1].Cells.Select(c => c.CellFormat.Width));
+            Assert.Equal(new double[] { 60, 194, 33, 194 }, tables[1].Rows[2].Cells.Select(c => c.CellFormat.Width));
         }
 
         [Fact]
