@@ -61,6 +61,8 @@ namespace AsposeApp.Tests
             {
                 form.Show();
                 Assert.Equal(Globalsettings.AppTitle, form.Text);
+                using (var loading = new frmLoading())
+                    Assert.NotNull(((PictureBox)loading.Controls["picLoading"]).Image);
                 form.Controls["txtFileNHCH"].Text = bank;
                 form.Controls["txtDSMaDe"].Text = "101, 102";
                 ((CheckBox)form.Controls["chkDungWord"]).Checked = word;
