@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.Office.Interop.Word (Word automation; Word is a host program that is not here): a plain
 // Word whose documents are those of the Aspose.Words stand-in. Only the members that the program calls; tables and
-// cells count from 1, a cell's text ends with "\r\a", and the selection stays at the end of the active document.
+// cells count from 1, a cell's text ends with "\r\a", and the selection of the active document is moved only to its end.
 using System.Linq;
 using AW = Aspose.Words;
 
@@ -191,11 +191,7 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly AW.DocumentBuilder builder;
 
-        internal Selection(AW.DocumentBuilder builder)
-        {
-            this.builder = builder;
-            builder.MoveToDocumentEnd();
-        }
+        internal Selection(AW.DocumentBuilder builder) { this.builder = builder; }
 
         public Font Font => new Font(builder.Font);
 
@@ -214,7 +210,6 @@ namespace Microsoft.Office.Interop.Word
         // Setting it inserts a copy of the range before the selection's paragraph.
         public Range FormattedText
         {
-            get => new Range(builder.CurrentParagraph);
             set => builder.InsertNode(builder.Document.ImportNode(value.Node, true));
         }
     }
