@@ -50,6 +50,20 @@ namespace AsposeApp.Tests
                 return doc.MainDocumentPart.Document.Descendants<W.Run>().Where(r => r.RunProperties?.Bold != null).Select(r => r.InnerText).ToList();
         }
 
+        // The titles of a paper of the common bank, unshuffled, and its question tables: short options share one row,
+        // middle ones go two to a row, long ones one to a row.
+        private static Aspose.Words.NodeCollection<Aspose.Words.Tables.Table> AssertPaper(string path, string part1Title)
+        {
+            var doc = new Aspose.Words.Document(path);
+            Assert.Contains(part1Title, doc.Range.Text);
+            Assert.Contains("PHẦN II. Câu trắc nghiệm đúng sai. Thí sinh trả lời từ câu 1 đến câu 2. Trong mỗi ý a), b), c), d) ở mỗi câu", doc.Range.Text);
+            Assert.Contains("PHẦN III. Câu trắc nghiệm trả lời ngắn. Thí sinh trả lời từ câu 1 đến câu 2.", doc.Range.Text);
+            Assert.Contains("Trong mỗi ý a), b), c), d)", BoldTexts(path));
+            var tables = doc.FirstSection.Body.Tables;
+            Assert.Equal(new[] { 2, 3, 5, 2, 2, 1, 1 }, tables.Select(t => t.Rows.Count));
+            return tables;
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -159,16 +173,10 @@ namespace AsposeApp.Tests
             var path = Path.Combine(Common.NewDir(), "101.docx");
             paper.Save(path);
 
+            var tables = AssertPaper(path, "PHẦN I. Câu trắc nghiệm nhiều phương án lựa chọn. Thí sinh trả lời từ câu 1 đến câu 3 .");
             var text = new Aspose.Words.Document(path).Range.Text;
             Assert.Contains("Mã đề thi: 101", text);
             Assert.Contains("(Đề thi có 01 trang)", text);
-            Assert.Contains("PHẦN I. Câu trắc nghiệm nhiều phương án lựa chọn. Thí sinh trả lời từ câu 1 đến câu 3 .", text);
-            Assert.Contains("PHẦN II. Câu trắc nghiệm đúng sai. Thí sinh trả lời từ câu 1 đến câu 2. Trong mỗi ý a), b), c), d) ở mỗi câu", text);
-            Assert.Contains("PHẦN III. Câu trắc nghiệm trả lời ngắn. Thí sinh trả lời từ câu 1 đến câu 2.", text);
-            Assert.Contains("Trong mỗi ý a), b), c), d)", BoldTexts(path));
-            // Short options share one row, middle ones go two to a row, long ones one to a row.
-            var tables = new Aspose.Words.Document(path).FirstSection.Body.Tables;
-            Assert.Equal(new[] { 2, 3, 5, 2, 2, 1, 1 }, tables.Select(t => t.Rows.Count));
             Assert.Equal(new[] { "Câu 1.", "Câu 2.", "Câu 3.", "Câu 1.", "Câu 2.", "Câu 1.", "Câu 2." }, tables.Select(t => t.FirstRow.Cells[0].Range.Text.TrimEnd('\a')));
             Assert.StartsWith("Huế đúng", tables[0].Rows[1].Cells[1].Range.Text);
             Assert.Equal(new double[] { 60, 80, 33, 80, 33, 80, 33, 80 }, tables[0].Rows[1].Cells.Select(c => c.CellFormat.Width));
@@ -191,16 +199,11 @@ namespace AsposeApp.Tests
             var path = Path.Combine(Common.NewDir(), "101.docx");
             paper.SaveAs2(path);
 
-            var text = new Aspose.Words.Document(path).Range.Text;
-            Assert.Contains("PHẦN I. Câu trắc nghiệm nhiều phương án lựa chọn. Thí sinh trả lời từ câu 1 đến câu 3. Mỗi câu hỏi", text);
-            Assert.Contains("PHẦN II. Câu trắc nghiệm đúng sai. Thí sinh trả lời từ câu 1 đến câu 2. Trong mỗi ý a), b), c), d) ở mỗi câu", text);
-            Assert.Contains("PHẦN III. Câu trắc nghiệm trả lời ngắn. Thí sinh trả lời từ câu 1 đến câu 2.", text);
+            var tables = AssertPaper(path, "PHẦN I. Câu trắc nghiệm nhiều phương án lựa chọn. Thí sinh trả lời từ câu 1 đến câu 3. Mỗi câu hỏi");
             var bold = BoldTexts(path);
             foreach (var part in new[] { "PHẦN I. Câu trắc nghiệm nhiều phương án lựa chọn.", "PHẦN II. Câu trắc nghiệm đúng sai.", "Trong mỗi ý a), b), c), d)", "PHẦN III. Câu trắc nghiệm trả lời ngắn." })
                 Assert.Contains(part, bold);
             Assert.DoesNotContain(" Thí sinh trả lời từ câu 1 đến câu 3. Mỗi câu hỏi thí sinh chỉ chọn một phương án.", bold);
-            var tables = new Aspose.Words.Document(path).FirstSection.Body.Tables;
-            Assert.Equal(new[] { 2, 3, 5, 2, 2, 1, 1 }, tables.Select(t => t.Rows.Count));
             Assert.StartsWith("Phương án ba đúng", tables[1].Rows[2].Cells[1].Range.Text);
         }
 
