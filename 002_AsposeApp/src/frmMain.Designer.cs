@@ -53,7 +53,7 @@ namespace AsposeApp
             // 
             btnChonFile.Location = new global::System.Drawing.Point(506, 11);
             btnChonFile.Name = "btnChonFile";
-            btnChonFile.Size = new global::System.Drawing.Size(50, 24);
+            btnChonFile.Size = new global::System.Drawing.Size(50, 26);
             btnChonFile.TabIndex = 1;
             btnChonFile.Text = "Chọn";
             btnChonFile.Click += new global::System.EventHandler(btnChonFile_Click);
@@ -124,7 +124,7 @@ namespace AsposeApp
             chkDungWord.Location = new global::System.Drawing.Point(15, 136);
             chkDungWord.Name = "chkDungWord";
             chkDungWord.TabIndex = 8;
-            chkDungWord.Text = "Trộn đề bằng Microsoft Word (bản TestPro 2025 Lite)";
+            chkDungWord.Text = "Trộn đề bằng Microsoft Word";
             // 
             // btnTronDe
             // 
