@@ -61,10 +61,11 @@ namespace AsposeApp.Tests
             Assert.Equal("\a", loose.FirstRow.Cells[0].Range.Text);
 
             AsposeHelper.CopyContentFromBytesArrayToCell(table.Rows[1].Cells[0], AsposeHelper.GetCellContentAsBytesArray(table.Rows[0].Cells[0]));
-            Assert.Contains("Một hai ba", table.Rows[1].Cells[0].Range.Text);
+            Assert.Equal("Một hai ba\a", table.Rows[1].Cells[0].Range.Text);
 
-            AsposeHelper.CopyTableContent(table, new DocumentBuilder(doc));
-            Assert.Equal(2, doc.FirstSection.Body.GetChildNodes(NodeType.Row, false).Count);
+            var source = new Document(Template).FirstSection.Body.Tables[2];
+            AsposeHelper.CopyTableContent(source, new DocumentBuilder(doc));
+            Assert.Equal(source.Rows.Select(r => r.Range.Text), doc.FirstSection.Body.Tables[1].Rows.Select(r => r.Range.Text));
 
             Assert.Equal(612, AsposeHelper.GetDocumentWidth(doc));
             Assert.Equal(595.3, AsposeHelper.GetDocumentWidth(new Document(Template)), 1);

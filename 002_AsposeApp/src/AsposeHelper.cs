@@ -264,8 +264,8 @@ namespace AsposeApp
             // Sử dụng DocumentBuilder để chèn bảng
             DocumentBuilder builder = new DocumentBuilder(doc);
 
-            // Chèn bảng Aspose.Words vào tài liệu
-            builder.InsertNode(asposeTable);
+            // Chèn bảng Aspose.Words vào tài liệu; the table comes from another document, so a copy is imported
+            builder.InsertNode(doc.ImportNode(asposeTable, true));
 
             // Lưu tài liệu
             doc.Save(outputFilePath);
@@ -325,11 +325,10 @@ namespace AsposeApp
             // Tạo một NodeImporter
             NodeImporter importer = new NodeImporter(cell.Document, doc, ImportFormatMode.KeepSourceFormatting);
 
-            // The whole cell, not only its content, is imported and appended to a body; the saved
-            // bytes hold that one-cell structure.
-            var importedCell = importer.ImportNode(cell, true);
-
-            doc.FirstSection.Body.AppendChild(importedCell);
+            // The cell's content, not the cell itself, is imported into the body; the saved bytes
+            // hold that content.
+            foreach (Node node in cell.ChildNodes)
+                doc.FirstSection.Body.AppendChild(importer.ImportNode(node, true));
 
             // Chuyển đổi nội dung ô Excel thành mảng bytes
             using (MemoryStream ms = new MemoryStream())
@@ -360,13 +359,10 @@ namespace AsposeApp
             // Tạo một NodeImporter
             NodeImporter importer = new NodeImporter(doc, cell.Document, ImportFormatMode.KeepSourceFormatting);
 
-            // Only the first body node of the byte document is taken, which pairs with
-            // GetCellContentAsBytesArray placing the cell first in the body.
-            var importedCell = importer.ImportNode(doc.FirstSection.Body.FirstChild, true);
-
-            // Thêm ô Excel đã import vào hàng
-
-            cell.AppendChild(importedCell);
+            // Every body node of the byte document goes into the cell, which pairs with
+            // GetCellContentAsBytesArray placing the cell's content in the body.
+            foreach (Node node in doc.FirstSection.Body.ChildNodes)
+                cell.AppendChild(importer.ImportNode(node, true));
 
         }
 
@@ -394,13 +390,12 @@ namespace AsposeApp
         //Sao chép hẳn 1 table source theo row, không sử dụng được clone ()
         public static void CopyTableContent(Table sourceTable, DocumentBuilder builder)
         {
+            // The rows go, in their order, into a new table at the builder's position.
+            Table newTable = (Table)builder.InsertNode(new Table(builder.Document));
             foreach (Row row in sourceTable.Rows)
             {
                 Row newRow = new Row(builder.Document);
-                // Each new row is inserted right after the builder's current paragraph, so later
-                // rows end up before earlier ones and rows are placed beside a paragraph rather
-                // than inside a table.
-                builder.CurrentParagraph.ParentNode.InsertAfter(newRow, builder.CurrentParagraph);
+                newTable.AppendChild(newRow);
 
                 foreach (Cell cell in row.Cells)
                 {
@@ -409,9 +404,8 @@ namespace AsposeApp
 
                     foreach (Node childNode in cell.GetChildNodes(NodeType.Any, false))
                     {
-                        // Clone without import keeps the node tied to the source document, so this
-                        // is only valid when sourceTable already lives in builder.Document.
-                        Node newNode = childNode.Clone(true);
+                        // Imported, so sourceTable may come from another document.
+                        Node newNode = builder.Document.ImportNode(childNode, true);
                         newCell.AppendChild(newNode);
                     }
                 }

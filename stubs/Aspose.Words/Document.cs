@@ -279,7 +279,7 @@ namespace Aspose.Words
         {
             if (node is Paragraph || node is Tables.Table)
             {
-                CompositeNode.Detach(node);
+                CompositeNode.Detach(node, CurrentParagraph);
                 CurrentParagraph.El.InsertBeforeSelf(node.El);
             }
             else CurrentParagraph.AppendChild(node);

@@ -99,7 +99,7 @@ namespace Aspose.Words
         // A node that has a parent is moved; the section properties stay last in a body.
         public Node AppendChild(Node newChild)
         {
-            Detach(newChild);
+            Detach(newChild, this);
             if (El.LastChild is W.SectionProperties last) last.InsertBeforeSelf(newChild.El);
             else El.AppendChild(newChild.El);
             return newChild;
@@ -107,7 +107,7 @@ namespace Aspose.Words
 
         public Node InsertAfter(Node newChild, Node refChild)
         {
-            Detach(newChild);
+            Detach(newChild, this);
             refChild.El.InsertAfterSelf(newChild.El);
             return newChild;
         }
@@ -117,8 +117,10 @@ namespace Aspose.Words
             foreach (var e in El.ChildElements.Where(IsContent).ToList()) e.Remove();
         }
 
-        internal static void Detach(Node node)
+        // As in the real model, a node goes only into the document that created or imported it.
+        internal static void Detach(Node node, Node parent)
         {
+            if (node.Document != parent.Document) throw new ArgumentException("The node belongs to another document: import it first.");
             if (node.El.Parent != null) node.El.Remove();
         }
 
