@@ -18,8 +18,8 @@ namespace AsposeApp.Tests
             new object[] { 4, "Có lỗi ở câu đầu tiên, Phần 1", 2, new[] { "1.1", "Câu?", "", "a", "", "b", "", "c", "", "d", "", "*" } },
             new object[] { 4, "Phần 2, đáp án chỉ chứa các ký tự D, đ, Đ hoặc S", 2, new[] { "2.1", "Câu?", "", "a", "", "b", "", "c", "", "d", "", "DXSD" } },
             new object[] { 5, "Phần 2, số lượng đáp án chưa đủ 4", 2, new[] { "2.1", "Câu?", "", "a", "", "b", "", "c", "", "d", "", "DSD" } },
-            new object[] { 5, "Phần 3, đáp án chỉ chứa các ký tự số và không vượt quá 4 ký tự", 2, new[] { "3.1", "", "", "12345" } },
-            new object[] { 6, "Có lỗi ở câu đầu tiên, Phần 3, Thiếu đáp án", 2, new[] { "3.1", "", "", "x" } },
+            new object[] { 5, "Phần 3, đáp án chỉ chứa các ký tự số và không vượt quá 4 ký tự", 2, new[] { "3.1", "Tính?", "", "12345" } },
+            new object[] { 6, "Có lỗi ở câu đầu tiên, Phần 3, Thiếu đáp án", 2, new[] { "3.1", "Tính?", "", "x" } },
         };
 
         [Theory]
@@ -34,13 +34,13 @@ namespace AsposeApp.Tests
         }
 
         [Fact]
-        public void ValidateAndStoreQB_RefusesADocumentWithoutOneTable_AnUnknownRow_AndStopsQuietlyAtABadPart3KeyUnderAStem()
+        public void ValidateAndStoreQB_RefusesADocumentWithoutOneTable_AnUnknownRow_AndStopsQuietlyAtAPart3RowWithoutAStem()
         {
             var blank = Path.Combine(Common.NewDir(), "trong.docx");
             new Aspose.Words.Document().Save(blank);
             Assert.All(Common.ReadBoth(blank), r => Assert.Equal(1, r.Code));
 
-            foreach (var (de, code, messages) in Common.ReadBoth(Common.Bank(GoodP1.Concat(new[] { "3.1", "Tính?", "", "abc", "3.2", "Tính?", "", "1" }).ToArray())))
+            foreach (var (de, code, messages) in Common.ReadBoth(Common.Bank(GoodP1.Concat(new[] { "3.1", "", "", "", "3.2", "Tính?", "", "1" }).ToArray())))
             {
                 Assert.Equal(0, code);
                 Assert.Equal("", messages);

@@ -438,10 +438,10 @@ namespace TestPro2025_Lite
                         traloi = traloi.Replace(",", ".");
                         if (traloi.Length > 4 || traloi.Length == 0)
                         {
-                            // When the key is bad but the stem has text, this returns 0 with no
-                            // message. Reading stops there, and the questions read so far are
-                            // kept.
-                            if (mota != "")
+                            // When the key is bad and the stem is empty, this returns 0 with no
+                            // message, as an empty row does. Reading stops there, and the
+                            // questions read so far are kept.
+                            if (mota == "")
                                 return 0;
                             if (p3 == 0)
                                 System.Windows.Forms.MessageBox.Show("Có lỗi ở câu đầu tiên, Phần 3, đáp án chỉ chứa các ký tự số và không vượt quá 4 ký tự!", "Lỗi định dạng câu hỏi", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -451,7 +451,7 @@ namespace TestPro2025_Lite
                         }
                         if (!Helper.CheckString(traloi, "-.0123456789"))
                         {
-                            if (mota != "")
+                            if (mota == "")
                                 return 0;
                             if (p3 == 0)
                                 System.Windows.Forms.MessageBox.Show("Có lỗi ở câu đầu tiên, Phần 3, Thiếu đáp án!", "Lỗi định dạng câu hỏi", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -303,10 +303,9 @@ namespace AsposeApp
                         da = da.Replace(",", ".");
                         if (da.Length > 4 || da.Length == 0)
                         {
-                            // A non-empty stem with a bad answer ends reading with code 0, the
-                            // same code as a full success. The questions read so far are kept, and
-                            // no message is shown.
-                            if (r != "")
+                            // An empty stem ends reading with code 0, as an empty row does. The
+                            // questions read so far are kept, and no message is shown.
+                            if (r == "")
                                 return 0;
 
                             if (n_p3 == 0)
@@ -317,7 +316,7 @@ namespace AsposeApp
                         }
                         if (!Helper.CheckString(da, "-.0123456789"))
                         {
-                            if (r != "")
+                            if (r == "")
                                 return 0;
 
                             if (n_p3 == 0)
