@@ -124,6 +124,10 @@ namespace AsposeApp.Tests
                 Assert.Equal(new[] { "D", "S", "S", "D" }, (string[])de.P2.DSCauHoi[0].DapAnCacY);
                 Assert.StartsWith("Huế đúng", Common.Text(de.P1.DSCauHoi[0].DSTraLoi[0].Data));
             }
+            // The data bank's picture, 60 points wide, in a Part 1 option and in a Part 2 statement counts in their widths.
+            foreach (var (de, _, _) in Common.ReadBoth(Common.DataFile("nhch.docx")))
+                foreach (var pa in new[] { de.P1.DSCauHoi[1].DSTraLoi[3], de.P2.DSCauHoi[0].DSTraLoi[0] })
+                    Assert.Equal(Common.Text(pa.Data).Length * 6 + 60, (int)pa.DoDaiNoiDung);
         }
 
         [Fact]

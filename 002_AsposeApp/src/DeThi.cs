@@ -197,12 +197,11 @@ namespace AsposeApp
                         {
                             ch.DSTraLoi[j].Data = tbl.Rows[i + j + 1].Cells[1];
                             //Do dai noi dung cua moi phuong an.
-                            if (((CompositeNode)ch.DSTraLoi[j].Data).GetChildNodes(NodeType.Shape, false).Count > 0)
+                            if (((CompositeNode)ch.DSTraLoi[j].Data).GetChildNodes(NodeType.Shape, true).Count > 0)
                             {
                                 Shape shape = (Aspose.Words.Drawing.Shape)((CompositeNode)ch.DSTraLoi[j].Data).GetChild(NodeType.Shape, 0, true);
                                 // Estimated option width is 6 units per character of cell text,
-                                // plus the width of the first shape when the cell holds one
-                                // directly. For example, 20 characters and a 100-wide image give
+                                // plus the width of the first shape in the cell. For example, 20 characters and a 100-wide image give
                                 // 20*6+100 = 220. The layout step compares this value with the
                                 // computed column widths.
                                 ch.DSTraLoi[j].DoDaiNoiDung = ((Cell)ch.DSTraLoi[j].Data).Range.Text.Length * 6 + (int)(shape.Width);
@@ -267,7 +266,7 @@ namespace AsposeApp
                         {
                             ch.DSTraLoi[j].Data = tbl.Rows[i + j + 1].Cells[1];
                             //Do dai noi dung cua moi phuong an.
-                            if (((CompositeNode)ch.DSTraLoi[j].Data).GetChildNodes(NodeType.Shape, false).Count > 0)
+                            if (((CompositeNode)ch.DSTraLoi[j].Data).GetChildNodes(NodeType.Shape, true).Count > 0)
                             {
                                 Shape shape = (Aspose.Words.Drawing.Shape)((CompositeNode)ch.DSTraLoi[j].Data).GetChild(NodeType.Shape, 0, true);
                                 ch.DSTraLoi[j].DoDaiNoiDung = ((Cell)ch.DSTraLoi[j].Data).Range.Text.Length * 6 + (int)(shape.Width);
