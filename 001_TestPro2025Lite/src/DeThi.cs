@@ -124,12 +124,11 @@ namespace TestPro2025_Lite
             try
             {
                 // Table widths come from PageContentWidth, so SetColsWidth must have run against
-                // the target document first. The left column is given as the literal 60 here, not
-                // leftColWidth.
-                Helper.SetWidthFor4Cau1Dong(PageContentWidth, tbl4PATren1Dong, 60);
-                Helper.SetWidthFor4Cau2Dong(PageContentWidth, tbl4PATren2Dong, 60);
-                Helper.SetWidthFor4Cau4Dong(PageContentWidth, tbl4PATren4Dong, 60);
-                Helper.SetWidthForCaCau1Dong(PageContentWidth, tblCaCauTren1Dong, 60);
+                // the target document first.
+                Helper.SetWidthFor4Cau1Dong(PageContentWidth, tbl4PATren1Dong, leftColWidth);
+                Helper.SetWidthFor4Cau2Dong(PageContentWidth, tbl4PATren2Dong, leftColWidth);
+                Helper.SetWidthFor4Cau4Dong(PageContentWidth, tbl4PATren4Dong, leftColWidth);
+                Helper.SetWidthForCaCau1Dong(PageContentWidth, tblCaCauTren1Dong, leftColWidth);
                 if (P1.DSCauHoi.Count > 0)
                 {
                     Helper.GotoEndOfDoc(docToWriteDeThi);
