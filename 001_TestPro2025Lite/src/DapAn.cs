@@ -68,14 +68,13 @@ namespace TestPro2025_Lite
         /// </summary>
         public bool ExportBangDapAn(String excelFilePath)
         {
+            Excel.Application Ogjexcel = null;
+            Excel.Workbook wb = null;
             try
             {
                 File.Copy(Application.StartupPath + @"\Templates\MauDapAn2025.xlsx", excelFilePath);
 
-                Excel.Application Ogjexcel;
                 Ogjexcel = new Excel.Application();
-                
-                Excel.Workbook wb;
 
                 wb = Ogjexcel.Workbooks.Open(excelFilePath);
                 Excel.Worksheet sheet = (Excel.Worksheet)wb.Worksheets[1];
@@ -140,10 +139,17 @@ namespace TestPro2025_Lite
 
                 wb.Save();
                 wb.Close();
+                wb = null;
             }
             catch
             {
                 return false;
+            }
+            finally
+            {
+                // Excel is closed whether the export worked or not, so no hidden Excel stays running.
+                if (wb != null) wb.Close(false);
+                if (Ogjexcel != null) Ogjexcel.Quit();
             }
 
             return true;

@@ -62,16 +62,15 @@ namespace AsposeApp
 
         public bool ExportBangDapAnToExcel(string excelFilePath)
         {
+            Microsoft.Office.Interop.Excel.Application oXL = null;
+            Microsoft.Office.Interop.Excel._Workbook oWB = null;
             try
             {
                 // Copy fails when the target file already exists, and the method then returns
                 // false without starting Excel.
                 System.IO.File.Copy(System.Windows.Forms.Application.StartupPath + "\\Templates\\MauDapAn2025.xlsx", excelFilePath);
 
-                Microsoft.Office.Interop.Excel.Application oXL;
-
                 oXL = new Microsoft.Office.Interop.Excel.Application();
-                Microsoft.Office.Interop.Excel._Workbook oWB;
                 oWB = oXL.Workbooks.Open(excelFilePath);
 
                 Microsoft.Office.Interop.Excel._Worksheet oSheet = (Worksheet)oWB.Worksheets[1];
@@ -126,12 +125,18 @@ namespace AsposeApp
                 chartRange.Interior.Color = System.Drawing.Color.LightYellow;
                 oWB.Save();
                 oWB.Close();
-
+                oWB = null;
 
             }
             catch
             {
                 return false;
+            }
+            finally
+            {
+                // Excel is closed whether the export worked or not, so no hidden Excel stays running.
+                if (oWB != null) oWB.Close(false);
+                if (oXL != null) oXL.Quit();
             }
             return true;
         }

@@ -10,6 +10,8 @@ namespace Microsoft.Office.Interop.Excel
     public class Application
     {
         public Workbooks Workbooks { get; } = new Workbooks();
+
+        public void Quit() { }
     }
 
     public class Workbooks
@@ -23,7 +25,7 @@ namespace Microsoft.Office.Interop.Excel
 
         void Save();
 
-        void Close();
+        void Close(object SaveChanges = null);
     }
 
     public class Workbook : _Workbook
@@ -36,7 +38,8 @@ namespace Microsoft.Office.Interop.Excel
 
         public void Save() => book.Save();
 
-        public void Close() => book.Dispose();
+        // What was not saved is dropped.
+        public void Close(object SaveChanges = null) => book.Dispose();
     }
 
     public class Sheets
