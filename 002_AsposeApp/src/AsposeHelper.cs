@@ -264,7 +264,8 @@ namespace AsposeApp
             // Sử dụng DocumentBuilder để chèn bảng
             DocumentBuilder builder = new DocumentBuilder(doc);
 
-            // Chèn bảng Aspose.Words vào tài liệu; the table comes from another document, so a copy is imported
+            // Chèn bảng Aspose.Words vào tài liệu
+            // The table belongs to another document, so a copy is imported.
             builder.InsertNode(doc.ImportNode(asposeTable, true));
 
             // Lưu tài liệu

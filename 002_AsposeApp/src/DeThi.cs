@@ -201,7 +201,8 @@ namespace AsposeApp
                             {
                                 Shape shape = (Aspose.Words.Drawing.Shape)((CompositeNode)ch.DSTraLoi[j].Data).GetChild(NodeType.Shape, 0, true);
                                 // Estimated option width is 6 units per character of cell text,
-                                // plus the width of the first shape in the cell. For example, 20 characters and a 100-wide image give
+                                // plus the width of the first shape in the cell. For example,
+                                // 20 characters and a 100-wide image give
                                 // 20*6+100 = 220. The layout step compares this value with the
                                 // computed column widths.
                                 ch.DSTraLoi[j].DoDaiNoiDung = ((Cell)ch.DSTraLoi[j].Data).Range.Text.Length * 6 + (int)(shape.Width);
