@@ -109,8 +109,7 @@ namespace AsposeApp
 
         public string[] GetDSMaDeFromText(string S)
         {
-            string[] result = S.Split((new char[] { ',' }));
-            return result;
+            return S.Split(',');
         }
 
         public void ClearNHCH()
@@ -146,9 +145,9 @@ namespace AsposeApp
                     return 2;
                 }
 
-                const string pattent_p1 = "1.";
-                const string pattent_p2 = "2.";
-                const string pattent_p3 = "3.";
+                const string pattern_p1 = "1.";
+                const string pattern_p2 = "2.";
+                const string pattern_p3 = "3.";
 
                 int n_p1 = 0;
                 int n_p2 = 0;
@@ -160,23 +159,22 @@ namespace AsposeApp
 
                 for (int i = 0; i < count;)
                 {
-                    string r = ((Cell)(tbl.Rows[i]).Cells[1]).Range.Text.Trim().Replace("\r", string.Empty).Replace("\u0007", string.Empty);
+                    string r = tbl.Rows[i].Cells[1].Range.Text.Trim().Replace("\r", string.Empty).Replace("\u0007", string.Empty);
 
-                    string stt1 = ((Cell)(tbl.Rows[i]).Cells[0]).Range.Text.Trim().Replace("\r", string.Empty).Replace("\u0007", string.Empty);
+                    string stt1 = tbl.Rows[i].Cells[0].Range.Text.Trim().Replace("\r", string.Empty).Replace("\u0007", string.Empty);
 
                     // A part 1 block spans six rows: the stem at i, options at i+1..i+4 and the
                     // key at i+5. For example, a block starting at row 10 reads its key from row
                     // 15, and the next block starts at row 16.
-                    if (stt1.StartsWith(pattent_p1))
+                    if (stt1.StartsWith(pattern_p1))
                     {
                         // Only the key row is range-checked. Because the key is the last row of
                         // the block, its check also covers the four option rows read below.
-                        int _i = i + 5;
-                        if (_i >= tbl.Rows.Count)
+                        if (i + 5 >= tbl.Rows.Count)
                         {
                             return 3;
                         }
-                        string da = ((Cell)(tbl.Rows[(_i)]).Cells[1]).Range.Text.Replace("\r", string.Empty).Replace("\u0007", string.Empty).Trim();
+                        string da = tbl.Rows[i + 5].Cells[1].Range.Text.Replace("\r", string.Empty).Replace("\u0007", string.Empty).Trim();
 
                         // The key must be one letter from A to D. A trailing "*" marks a question
                         // whose options must not be shuffled, so "B*" is accepted. The error
@@ -197,17 +195,17 @@ namespace AsposeApp
                         {
                             ch.DSTraLoi[j].Data = tbl.Rows[i + j + 1].Cells[1];
                             //Do dai noi dung cua moi phuong an.
-                            if (((CompositeNode)ch.DSTraLoi[j].Data).GetChildNodes(NodeType.Shape, true).Count > 0)
+                            if (ch.DSTraLoi[j].Data.GetChildNodes(NodeType.Shape, true).Count > 0)
                             {
-                                Shape shape = (Aspose.Words.Drawing.Shape)((CompositeNode)ch.DSTraLoi[j].Data).GetChild(NodeType.Shape, 0, true);
+                                Shape shape = (Shape)ch.DSTraLoi[j].Data.GetChild(NodeType.Shape, 0, true);
                                 // Estimated option width is 6 units per character of cell text,
                                 // plus the width of the first shape in the cell. For example,
                                 // 20 characters and a 100-wide image give
                                 // 20*6+100 = 220. The layout step compares this value with the
                                 // computed column widths.
-                                ch.DSTraLoi[j].DoDaiNoiDung = ((Cell)ch.DSTraLoi[j].Data).Range.Text.Length * 6 + (int)(shape.Width);
+                                ch.DSTraLoi[j].DoDaiNoiDung = ch.DSTraLoi[j].Data.Range.Text.Length * 6 + (int)(shape.Width);
                             }
-                            else ch.DSTraLoi[j].DoDaiNoiDung = ((Cell)ch.DSTraLoi[j].Data).Range.Text.Length * 6;
+                            else ch.DSTraLoi[j].DoDaiNoiDung = ch.DSTraLoi[j].Data.Range.Text.Length * 6;
                         }
                         // The "*" sets the question's own no-shuffle flag, and it is removed so
                         // DapAn stores only the letter.
@@ -226,16 +224,15 @@ namespace AsposeApp
                         // stem row.
                         i += 6;
                     }
-                    else if (stt1.StartsWith(pattent_p2))
+                    else if (stt1.StartsWith(pattern_p2))
                     {
                         // Part 2 uses the same six-row block as part 1: the stem, four statements,
                         // and a key row at i+5.
-                        int _i = i + 5;
-                        if (_i >= tbl.Rows.Count)
+                        if (i + 5 >= tbl.Rows.Count)
                         {
                             return 3;
                         }
-                        string da = ((Cell)(tbl.Rows[i + 5]).Cells[1]).Range.Text.Replace("\r", string.Empty).Replace("\u0007", string.Empty).Trim();
+                        string da = tbl.Rows[i + 5].Cells[1].Range.Text.Replace("\r", string.Empty).Replace("\u0007", string.Empty).Trim();
 
                         // 'đ' and 'Đ' are accepted as true marks and folded into 'D' before the
                         // checks, so the stored key holds only 'D' and 'S'. For example, "đSĐS"
@@ -262,17 +259,17 @@ namespace AsposeApp
                         n_p2++;
 
                         CauHoiPhan2 ch = new CauHoiPhan2();
-                        ch.CauDan.Data = (tbl.Rows[i]).Cells[1];
+                        ch.CauDan.Data = tbl.Rows[i].Cells[1];
                         for (int j = 0; j < ch.DSTraLoi.Length; j++)
                         {
                             ch.DSTraLoi[j].Data = tbl.Rows[i + j + 1].Cells[1];
                             //Do dai noi dung cua moi phuong an.
-                            if (((CompositeNode)ch.DSTraLoi[j].Data).GetChildNodes(NodeType.Shape, true).Count > 0)
+                            if (ch.DSTraLoi[j].Data.GetChildNodes(NodeType.Shape, true).Count > 0)
                             {
-                                Shape shape = (Aspose.Words.Drawing.Shape)((CompositeNode)ch.DSTraLoi[j].Data).GetChild(NodeType.Shape, 0, true);
-                                ch.DSTraLoi[j].DoDaiNoiDung = ((Cell)ch.DSTraLoi[j].Data).Range.Text.Length * 6 + (int)(shape.Width);
+                                Shape shape = (Shape)ch.DSTraLoi[j].Data.GetChild(NodeType.Shape, 0, true);
+                                ch.DSTraLoi[j].DoDaiNoiDung = ch.DSTraLoi[j].Data.Range.Text.Length * 6 + (int)(shape.Width);
                             }
-                            else ch.DSTraLoi[j].DoDaiNoiDung = ((Cell)ch.DSTraLoi[j].Data).Range.Text.Length * 6;
+                            else ch.DSTraLoi[j].DoDaiNoiDung = ch.DSTraLoi[j].Data.Range.Text.Length * 6;
                         }
                         ch.DapAn = da;
                         // The key is also split into one entry per statement so each one can be
@@ -282,11 +279,10 @@ namespace AsposeApp
                         P2.DSCauHoi.Add(ch);
                         i += 6;
                     }
-                    else if (stt1.StartsWith(pattent_p3))
+                    else if (stt1.StartsWith(pattern_p3))
                     {
                         // A part 3 block is only two rows: the stem and the answer.
-                        int _i = i + 1;
-                        if (_i >= tbl.Rows.Count)
+                        if (i + 1 >= tbl.Rows.Count)
                         {
                             if (n_p3 == 0)
                                 MessageBox.Show("Có lỗi ở câu đầu tiên, Phần 3, Thiếu đáp án!", "Lỗi định dạng câu hỏi", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -296,7 +292,7 @@ namespace AsposeApp
                             return 3;
                         }
 
-                        string da = ((Cell)(tbl.Rows[i + 1]).Cells[1]).Range.Text.Replace("\r", string.Empty).Replace("\u0007", string.Empty).Trim();
+                        string da = tbl.Rows[i + 1].Cells[1].Range.Text.Replace("\r", string.Empty).Replace("\u0007", string.Empty).Trim();
 
                         // A decimal comma is turned into a point before the length and character
                         // checks. For example, "2,5" becomes "2.5", which is 3 characters.
@@ -473,7 +469,7 @@ namespace AsposeApp
                     AsposeHelper.WriteText(builder, " ở mỗi câu, thí sinh chọn đúng hoặc sai.");
                     builder.ParagraphFormat.SpaceAfter = 6;
 
-                    this.Inde_Phan2(doc);
+                    this.InDe_Phan2(doc);
                 }
 
                 if ((P3.DSCauHoi.Count > 0))
@@ -488,7 +484,7 @@ namespace AsposeApp
                     AsposeHelper.WriteTextWithBold(builder, "PHẦN III. Câu trắc nghiệm trả lời ngắn. ");
                     AsposeHelper.WriteText(builder, "Thí sinh trả lời từ câu 1 đến câu " + P3.DSCauHoi.Count + ".");
                     builder.ParagraphFormat.SpaceAfter = 6;
-                    this.Inde_Phan3(doc);
+                    this.InDe_Phan3(doc);
                 }
 
                 AsposeHelper.ReplaceText("<#MaDe>", MaDeThi, doc);
@@ -550,7 +546,7 @@ namespace AsposeApp
         /// <summary>
         /// Uses the same three layouts and width thresholds as part 1, with the same shared tables.
         /// </summary>
-        public void Inde_Phan2(Document doc)
+        public void InDe_Phan2(Document doc)
         {
             if (P2.DSCauHoi.Count > 0)
             {
@@ -600,7 +596,7 @@ namespace AsposeApp
         /// Short-answer questions have no options, so every question uses the whole-width
         /// single-row table.
         /// </summary>
-        public void Inde_Phan3(Document doc)
+        public void InDe_Phan3(Document doc)
         {
             if (P3.DSCauHoi.Count > 0)
             {
