@@ -37,7 +37,7 @@ namespace AsposeApp
 
         public CauHoiPhan1()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < DSTraLoi.Length; i++)
                 DSTraLoi[i] = new NoiDung();
         }
 
@@ -51,28 +51,27 @@ namespace AsposeApp
 
             // A marker array tracks where the correct option moves: 1 at the right answer, 0
             // elsewhere; an answer other than A to D leaves all zeros and DapAn unchanged.
-            int[] myArray = new int[4] { 0, 0, 0, 0 };
+            int[] Vitri = new int[4] { 0, 0, 0, 0 };
 
             //Phương án đúng
             switch (this.DapAn)
             {
                 case "A":
-                    myArray[0] = 1;
+                    Vitri[0] = 1;
                     break;
                 case "B":
-                    myArray[1] = 1;
+                    Vitri[1] = 1;
                     break;
                 case "C":
-                    myArray[2] = 1;
+                    Vitri[2] = 1;
                     break;
                 case "D":
-                    myArray[3] = 1;
+                    Vitri[3] = 1;
                     break;
                 default:
                     break;
             }
 
-            Random rng = SharedRandom;
             int n = DSTraLoi.Length;
             while (n > 0)
             {
@@ -80,15 +79,15 @@ namespace AsposeApp
                 // Fisher-Yates step: swapping the marker and the options with the same k keeps
                 // DapAn pointing at the moved correct option, for example answer B swapped into
                 // slot 3 becomes D.
-                int k = rng.Next(n + 1);
-                int value = myArray[k];
-                myArray[k] = myArray[n];
-                myArray[n] = value;
+                int k = SharedRandom.Next(n + 1);
+                int value = Vitri[k];
+                Vitri[k] = Vitri[n];
+                Vitri[n] = value;
 
-                if (myArray[0] == 1) this.DapAn = "A";
-                if (myArray[1] == 1) this.DapAn = "B";
-                if (myArray[2] == 1) this.DapAn = "C";
-                if (myArray[3] == 1) this.DapAn = "D";
+                if (Vitri[0] == 1) this.DapAn = "A";
+                if (Vitri[1] == 1) this.DapAn = "B";
+                if (Vitri[2] == 1) this.DapAn = "C";
+                if (Vitri[3] == 1) this.DapAn = "D";
 
                 NoiDung temp = DSTraLoi[k];
                 DSTraLoi[k] = DSTraLoi[n];
@@ -114,7 +113,7 @@ namespace AsposeApp
 
         public CauHoiPhan2()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < DSTraLoi.Length; i++)
             {
                 DSTraLoi[i] = new NoiDung();
             }
@@ -126,8 +125,6 @@ namespace AsposeApp
         public void DaoPA(bool DaoHayKhong = true)
         {
 
-            int[] myArray = new int[4] { 0, 0, 0, 0 };
-
             // DapAn must hold at least four characters, one true/false mark per statement in
             // order, or indexing throws.
             DapAnCacY[0] = this.DapAn[0].ToString();
@@ -135,14 +132,13 @@ namespace AsposeApp
             DapAnCacY[2] = this.DapAn[2].ToString();
             DapAnCacY[3] = this.DapAn[3].ToString();
 
-            Random rng = SharedRandom;
             int n = DSTraLoi.Length;
             while (n > 0)
             {
                 n--;
                 // Options and their marks are swapped with the same k so each statement keeps its
                 // own mark; for example "DSSD" can become "SDDS".
-                int k = rng.Next(n + 1);
+                int k = SharedRandom.Next(n + 1);
                 NoiDung temp = DSTraLoi[k];
                 DSTraLoi[k] = DSTraLoi[n];
                 DSTraLoi[n] = temp;

@@ -29,7 +29,7 @@ namespace TestPro2025_Lite
         public bool DuocPhepDaoY = true;
         public CauHoiPhan1()
         {
-            for (var i = 0; i < 4; i++)
+            for (var i = 0; i < DSTraLoi.Length; i++)
                 DSTraLoi[i] = new NoiDung();
         }
         /// <summary>
@@ -59,7 +59,6 @@ namespace TestPro2025_Lite
                 default:
                     break;
             }
-            var rng = SharedRng;
             var n = DSTraLoi.Length;
             // Fisher-Yates shuffle. Each swap of DSTraLoi is mirrored in Vitri, so the marker
             // always follows the correct option. For example, with answer B, a swap with k=1 and
@@ -67,10 +66,10 @@ namespace TestPro2025_Lite
             while (n > 0)
             {
                 n -= 1;
-                var k = rng.Next(n + 1);
-                var MangVung = Vitri[k];
+                var k = SharedRng.Next(n + 1);
+                var temp = Vitri[k];
                 Vitri[k] = Vitri[n];
-                Vitri[n] = MangVung;
+                Vitri[n] = temp;
                 // DapAn is recomputed after every swap, so after the last pass it matches the
                 // final order.
                 if (Vitri[0] == 1) DapAn = "A";
@@ -97,7 +96,7 @@ namespace TestPro2025_Lite
         public string[] DapAnCacY = new string[4];
         public CauHoiPhan2()
         {
-            for (var i = 0; i < 4; i++)
+            for (var i = 0; i < DSTraLoi.Length; i++)
             {
                 DSTraLoi[i] = new NoiDung();
             }
@@ -112,12 +111,11 @@ namespace TestPro2025_Lite
             DapAnCacY[1] = DapAn[1].ToString();
             DapAnCacY[2] = DapAn[2].ToString();
             DapAnCacY[3] = DapAn[3].ToString();
-            var rng = SharedRng;
             var n = DSTraLoi.Length;
             while (n > 0)
             {
                 n--;
-                var k = rng.Next(n + 1);
+                var k = SharedRng.Next(n + 1);
                 var value = DSTraLoi[k];
                 DSTraLoi[k] = DSTraLoi[n];
                 DSTraLoi[n] = value;
