@@ -68,15 +68,15 @@ namespace TestPro2025_Lite
         /// </summary>
         public bool ExportBangDapAn(String excelFilePath)
         {
-            Excel.Application Ogjexcel = null;
+            Excel.Application objExcel = null;
             Excel.Workbook wb = null;
             try
             {
                 File.Copy(Application.StartupPath + @"\Templates\MauDapAn2025.xlsx", excelFilePath);
 
-                Ogjexcel = new Excel.Application();
+                objExcel = new Excel.Application();
 
-                wb = Ogjexcel.Workbooks.Open(excelFilePath);
+                wb = objExcel.Workbooks.Open(excelFilePath);
                 Excel.Worksheet sheet = (Excel.Worksheet)wb.Worksheets[1];
 
                 sheet.Cells[2, 2] = SoCauP1.ToString();
@@ -149,7 +149,7 @@ namespace TestPro2025_Lite
             {
                 // Excel is closed whether the export worked or not, so no hidden Excel stays running.
                 if (wb != null) wb.Close(false);
-                if (Ogjexcel != null) Ogjexcel.Quit();
+                if (objExcel != null) objExcel.Quit();
             }
 
             return true;
