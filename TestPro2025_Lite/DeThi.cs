@@ -152,7 +152,7 @@ namespace TestPro2025_Lite
                         int MaxDoDaiPhuongAn = P1.DSCauHoi[j].GetDoDaiMax();
                         
                         //Chọn một trong 3 template của Table tùy vào chiều dài của phương án
-                        if(MaxDoDaiPhuongAn < ColWidth4PhuongAn1Dong)//Chọn tblTranslateTableUseForPT4PhuongAn1Dong
+                        if(MaxDoDaiPhuongAn < ColWidth4PhuongAn1Dong)//Chọn tbl4PATren1Dong
                         {
                             // The template tables are static and shared. Each question overwrites
                             // their cells and is pasted before the next question fills them, so
@@ -165,7 +165,7 @@ namespace TestPro2025_Lite
                             Helper.CopyWordContent(P1.DSCauHoi[j].DSTraLoi[3].Data, tbl4PATren1Dong.Cell(2, 8).Range);
                             Helper.PasteWordTableIntoDocument(docToWriteDeThi, tbl4PATren1Dong);
                         }
-                        else if(MaxDoDaiPhuongAn < ColWidth2PhuongAn1Dong)//Chọn tblTranslateTableUseForPT2PhuongAn1Dong
+                        else if(MaxDoDaiPhuongAn < ColWidth2PhuongAn1Dong)//Chọn tbl4PATren2Dong
                         {
                             tbl4PATren2Dong.Cell(1, 1).Range.Text = "Câu " + (j + 1).ToString() + ".";
                             Helper.CopyWordContent(P1.DSCauHoi[j].CauDan.Data, tbl4PATren2Dong.Cell(1, 2).Range);
@@ -175,7 +175,7 @@ namespace TestPro2025_Lite
                             Helper.CopyWordContent(P1.DSCauHoi[j].DSTraLoi[3].Data, tbl4PATren2Dong.Cell(3, 4).Range);
                             Helper.PasteWordTableIntoDocument(docToWriteDeThi, tbl4PATren2Dong);
                         }
-                        else //Chọn tblTranslateTableUseForPT4PhuongAn4Dong
+                        else //Chọn tbl4PATren4Dong
                         {
                             tbl4PATren4Dong.Cell(1, 1).Range.Text = "Câu " + (j + 1).ToString() + ".";
                             Helper.CopyWordContent(P1.DSCauHoi[j].CauDan.Data, tbl4PATren4Dong.Cell(1, 2).Range);
@@ -202,7 +202,7 @@ namespace TestPro2025_Lite
                         // four statements in the option cells.
                         int MaxDoDaiPhuongAn = P2.DSCauHoi[j].GetDoDaiMax();
                         //Chọn một trong 3 template của Table tùy vào chiều dài của phương án
-                        if (MaxDoDaiPhuongAn < ColWidth4PhuongAn1Dong)//Chọn tblTranslateTableUseForPT4PhuongAn1Dong
+                        if (MaxDoDaiPhuongAn < ColWidth4PhuongAn1Dong)//Chọn tbl4PATren1Dong
                         {
                             tbl4PATren1Dong.Cell(1, 1).Range.Text = "Câu " + (j + 1).ToString() + ".";
                             Helper.CopyWordContent(P2.DSCauHoi[j].CauDan.Data, tbl4PATren1Dong.Cell(1, 2).Range);
@@ -212,7 +212,7 @@ namespace TestPro2025_Lite
                             Helper.CopyWordContent(P2.DSCauHoi[j].DSTraLoi[3].Data, tbl4PATren1Dong.Cell(2, 8).Range);
                             Helper.PasteWordTableIntoDocument(docToWriteDeThi, tbl4PATren1Dong);
                         }
-                        else if (MaxDoDaiPhuongAn < ColWidth2PhuongAn1Dong)//Chọn tblTranslateTableUseForPT2PhuongAn1Dong
+                        else if (MaxDoDaiPhuongAn < ColWidth2PhuongAn1Dong)//Chọn tbl4PATren2Dong
                         {
                             tbl4PATren2Dong.Cell(1, 1).Range.Text = "Câu " + (j + 1).ToString() + ".";
                             Helper.CopyWordContent(P2.DSCauHoi[j].CauDan.Data, tbl4PATren2Dong.Cell(1, 2).Range);
@@ -222,7 +222,7 @@ namespace TestPro2025_Lite
                             Helper.CopyWordContent(P2.DSCauHoi[j].DSTraLoi[3].Data, tbl4PATren2Dong.Cell(3, 4).Range);
                             Helper.PasteWordTableIntoDocument(docToWriteDeThi, tbl4PATren2Dong);
                         }
-                        else //Chọn tblTranslateTableUseForPT4PhuongAn4Dong
+                        else //Chọn tbl4PATren4Dong
                         {
                             tbl4PATren4Dong.Cell(1, 1).Range.Text = "Câu " + (j + 1).ToString() + ".";
                             Helper.CopyWordContent(P2.DSCauHoi[j].CauDan.Data, tbl4PATren4Dong.Cell(1, 2).Range);
@@ -305,7 +305,6 @@ namespace TestPro2025_Lite
                 string cau1start = "1.";
                 string cau2start = "2.";
                 string cau3start = "3.";
-                tbl = doc.Tables[1];
                 int p1, p2, p3;
                 int rowcount;
                 int iRow;
