@@ -298,7 +298,7 @@ namespace AsposeApp
             {
                 // KeepSourceFormatting copies source styles under new names when they clash, so
                 // the inserted text keeps its look.
-                var importedNode = doc.ImportNode((Node)node, true, ImportFormatMode.KeepSourceFormatting);
+                var importedNode = doc.ImportNode(node, true, ImportFormatMode.KeepSourceFormatting);
                 doc.FirstSection.Body.AppendChild(importedNode);
             }
 
@@ -474,11 +474,9 @@ namespace AsposeApp
         {
             // Printable width in points: for example a page of 595.3 with 72-point margins gives
             // 451.3.
-            double viewWidth = doc.FirstSection.PageSetup.PageWidth -
+            return doc.FirstSection.PageSetup.PageWidth -
                  doc.FirstSection.PageSetup.LeftMargin -
                  doc.FirstSection.PageSetup.RightMargin;
-
-            return viewWidth;
         }
 
 
